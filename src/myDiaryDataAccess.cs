@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.Linq;
+
+namespace myDiary
+{
+    /// <summary>
+    /// 数据访问层
+    /// </summary>
+    public class myDiaryDataAccess
+    {
+        
+        // 查询数据库中日记本指定ID的日记信息
+       public Diary GetByID(Guid id)
+       {
+           Diary diary = new Diary();
+           using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
+           {
+               diary = context.Diarys.SingleOrDefault(m => m.ID == id);
+           }
+           return diary;
+       }
+        //查询数据库中所有日记信息
+       public List<Diary> GetAllDiary()
+       {
+           List<Diary> diary = new List<Diary>();
+           using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
+           {
+               var query = from Diarys in context.Diarys
+                           orderby Diarys.DateTime descending //按照添加时间进行倒序排列
+                           select Diarys;
+               diary = query.ToList<Diary>();
+           }
+           return diary;
+       }
+        //删除日记
+       public bool DeleteDiary(Guid id)
+       {
+           bool flag = true;
+           using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
+           {
+               try
+               {
+                   //执行删除的操作
+                   Diary dr = context.Diarys.SingleOrDefault(q=>q.ID ==id);
+                   context.Diarys.DeleteOnSubmit(dr);
+                   context.SubmitChanges(ConflictMode.ContinueOnConflict);
+               }
+               catch (Exception ex)
+               {
+                   throw ex;
+               }
+           }
+           return flag;
+       
+       }
+       //新增日记
+       public bool AddDiary(Diary diary2)
+       {
+           bool flag = true;
+           using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
+           {
+               try
+               {
+                   //执行新增的操作
+                   context.Diarys.InsertOnSubmit(diary2);
+                   context.SubmitChanges(ConflictMode.ContinueOnConflict);
+               }
+               catch (Exception ex)
+               {
+                   throw ex;
+               }
+           }
+           return flag;
+       }
+       //修改日记
+       public bool UpdateDiary(Diary diary)
+       {
+           bool flag = true;
+           using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
+           {
+               try
+               {
+                   //执行更新操作
+                   var diary2 = context.Diarys.SingleOrDefault(q => q.ID == diary.ID);
+                   diary2.DateTime = diary.DateTime;
+                   diary2.City = diary.City;
+                   diary2.Weather = diary.Weather;
+                   diary2.Content = diary.Content;
+                   context.SubmitChanges(ConflictMode.ContinueOnConflict);
+
+               
+               
+               }
+               catch (Exception ex)
+               {
+                   throw ex;
+               }
+           }
+           return flag;
+       }
+    }
+}
