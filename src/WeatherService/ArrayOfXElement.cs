@@ -2,9 +2,6 @@ namespace myDiary.WeatherService {
     using System;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Documents;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using System.Xml.Serialization;
     using System.Xml.Linq;
     using System.Collections.Generic;
