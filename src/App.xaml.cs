@@ -30,6 +30,13 @@ namespace myDiary
             // 电话特定的初始化
             InitializePhoneApplication();
 
+            // 数据库不存在时创建
+            using (myDiaryContext db = new myDiaryContext(myDiaryContext.ConnectionString))
+            {
+                if (!db.DatabaseExists())
+                    db.CreateDatabase();
+            }
+
             // 调试时的设置
             if (Debugger.IsAttached)
             {

@@ -25,6 +25,7 @@ namespace myDiary
 
         private void PhoneApplicationPage_Loaded(object sender, RoutedEventArgs e)
         {
+            this.listBox1.Items.Clear();
             this.listBox1.Items.Add(@"1.写日记可以提高文学素养，完善文学功底，");
             this.listBox1.Items.Add(@"   帮助写一手好文章。");
             this.listBox1.Items.Add(@"2.写日记能让我们知道过去的某年某月某日");
@@ -44,6 +45,7 @@ namespace myDiary
             this.listBox1.Items.Add(@"   所思，每日如此，善莫大焉！");
             //将日记本中的信息实例化到视图层
             myDiaryDataAccess model = new myDiaryDataAccess();
+            this.listTitle.ItemsSource = model.GetAllDiary();
             if (model.GetAllDiary().Count == 0)
             {
                 if (MessageBox.Show("您暂时还没有日记记录信息,快写日记吧!是否现在就写?", "提醒", MessageBoxButton.OKCancel) == MessageBoxResult.OK)
@@ -51,8 +53,6 @@ namespace myDiary
                 else
                     return;
             }
-            else
-                this.listTitle.ItemsSource = model.GetAllDiary();
 
 
         }
