@@ -84,7 +84,7 @@ namespace System.Data.Linq
             context.tables.Add(this);
         }
 
-        List<TEntity> Rows => rows ?? (rows = context.Load().Elements(typeof(TEntity).Name).Select(Read).ToList());
+        List<TEntity> Rows => rows ?? (rows = RowsIn(context.Load()));
 
         public Type ElementType => typeof(TEntity);
         public Expression Expression => Rows.AsQueryable().Expression;
@@ -99,13 +99,15 @@ namespace System.Data.Linq
 
         void ITable.Submit(XElement database)
         {
-            rows = Rows.Concat(inserts).Except(deletes).ToList();
+            rows = (rows ?? RowsIn(database)).Concat(inserts).Except(deletes).ToList();
             inserts.Clear();
             deletes.Clear();
             database.Elements(typeof(TEntity).Name).Remove();
             database.Add(rows.Select(row => new XElement(typeof(TEntity).Name,
                 columns.Where(c => c.GetValue(row) != null).Select(c => new XElement(c.Name, c.GetValue(row))))));
         }
+
+        static List<TEntity> RowsIn(XElement database) => database.Elements(typeof(TEntity).Name).Select(Read).ToList();
 
         static TEntity Read(XElement element)
         {
