@@ -8,7 +8,7 @@ namespace myDiary
 {
     public partial class AddDiary : PhoneApplicationPage
     {
-        myDiaryDataAccess newbieDiary = new myDiaryDataAccess();
+        myDiaryDataAccess dataAccess = new myDiaryDataAccess();
         string type = string.Empty;
         string strID = string.Empty;
         public AddDiary()
@@ -33,7 +33,7 @@ namespace myDiary
                 type = "edit";
                 strID = NavigationContext.QueryString["ID"];
                 //根据ID的值拿到相应的数据对象
-                var diary = newbieDiary.GetByID(Guid.Parse(strID));
+                var diary = dataAccess.GetByID(Guid.Parse(strID));
                 //绑定数据
                 this.tbWeather.Text = diary.Weather;
                 this.txtContent.Text = diary.Content;
@@ -55,7 +55,7 @@ namespace myDiary
                     DateTime =DateTime.Now ,
                     Weather = this.tbWeather.Text.ToString()
                 };
-                newbieDiary.UpdateDiary(d);
+                dataAccess.UpdateDiary(d);
                 this.NavigationService.GoBack();
             }
             else
@@ -68,7 +68,7 @@ namespace myDiary
                 Weather=this.tbWeather.Text.ToString()
             };
 
-            newbieDiary.AddDiary(d);
+            dataAccess.AddDiary(d);
             this.NavigationService.GoBack();
             }
            

@@ -7,7 +7,7 @@ namespace myDiary
 {
     public partial class EditDiary : PhoneApplicationPage
     {
-        myDiaryDataAccess newbieDiary = new myDiaryDataAccess();
+        myDiaryDataAccess dataAccess = new myDiaryDataAccess();
         Guid id;
         public EditDiary()
         {
@@ -18,7 +18,7 @@ namespace myDiary
         {
             //根据ID的值拿到相应的日记并显示(从编辑页面返回时再次加载)
             id = Guid.Parse(NavigationContext.QueryString["ID"]);
-            var diary = newbieDiary.GetByID(id);
+            var diary = dataAccess.GetByID(id);
             this.tbDateTime.Text = diary.DateTime.ToString();
             this.tbWeather.Text = diary.Weather;
             this.tbContent.Text = diary.Content;
@@ -31,7 +31,7 @@ namespace myDiary
 
         private void Delete_Click(object sender, EventArgs e)
         {
-            newbieDiary.DeleteDiary(id);
+            dataAccess.DeleteDiary(id);
             this.NavigationService.GoBack();
         }
     }

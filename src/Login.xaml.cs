@@ -28,11 +28,11 @@ namespace myDiary
                     reader.Close();
                 }
             }
-            string useName = userInfo.Split('|')[0];
+            string userName = userInfo.Split('|')[0];
             string passWord = userInfo.Split('|')[1];
 
             //验证以文件中的用户名和密码如果正确则登录,不正确则提示
-            if (useName == this.txtUserName.Text.Trim() && passWord == this.passwordBox1.Password)
+            if (userName == this.txtUserName.Text.Trim() && passWord == this.passwordBox1.Password)
             {
                 if (this.chkRemberMe.IsChecked == true)
                 {

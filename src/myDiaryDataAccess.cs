@@ -56,7 +56,7 @@ namespace myDiary
        
        }
        //新增日记
-       public bool AddDiary(Diary diary2)
+       public bool AddDiary(Diary diary)
        {
            bool flag = true;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
@@ -64,7 +64,7 @@ namespace myDiary
                try
                {
                    //执行新增的操作
-                   context.Diarys.InsertOnSubmit(diary2);
+                   context.Diarys.InsertOnSubmit(diary);
                    context.SubmitChanges(ConflictMode.ContinueOnConflict);
                }
                catch (Exception ex)
@@ -83,11 +83,11 @@ namespace myDiary
                try
                {
                    //执行更新操作
-                   var diary2 = context.Diarys.SingleOrDefault(q => q.ID == diary.ID);
-                   diary2.DateTime = diary.DateTime;
-                   diary2.City = diary.City;
-                   diary2.Weather = diary.Weather;
-                   diary2.Content = diary.Content;
+                   var storedDiary = context.Diarys.SingleOrDefault(q => q.ID == diary.ID);
+                   storedDiary.DateTime = diary.DateTime;
+                   storedDiary.City = diary.City;
+                   storedDiary.Weather = diary.Weather;
+                   storedDiary.Content = diary.Content;
                    context.SubmitChanges(ConflictMode.ContinueOnConflict);
 
                
