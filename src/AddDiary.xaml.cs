@@ -51,9 +51,9 @@ namespace myDiary
                 {
                     ID = Guid.Parse(strID),
                     City = "济南",
-                    Content = this.txtContent.Text.ToString(),
+                    Content = this.txtContent.Text,
                     DateTime =DateTime.Now ,
-                    Weather = this.tbWeather.Text.ToString()
+                    Weather = this.tbWeather.Text
                 };
                 dataAccess.UpdateDiary(d);
                 this.NavigationService.GoBack();
@@ -63,9 +63,9 @@ namespace myDiary
                 Diary d = new Diary { 
                 ID=Guid.NewGuid(),
                 City="济南",
-                Content=this.txtContent.Text.ToString(),
+                Content=this.txtContent.Text,
                 DateTime=DateTime.Now,
-                Weather=this.tbWeather.Text.ToString()
+                Weather=this.tbWeather.Text
             };
 
             dataAccess.AddDiary(d);

@@ -14,7 +14,7 @@ namespace myDiary
         // 查询数据库中日记本指定ID的日记信息
        public Diary GetByID(Guid id)
        {
-           Diary diary = new Diary();
+           Diary diary;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
            {
                diary = context.Diarys.SingleOrDefault(m => m.ID == id);
@@ -24,20 +24,19 @@ namespace myDiary
         //查询数据库中所有日记信息
        public List<Diary> GetAllDiary()
        {
-           List<Diary> diary = new List<Diary>();
+           List<Diary> diaries;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
            {
-               var query = from Diarys in context.Diarys
-                           orderby Diarys.DateTime descending //按照添加时间进行倒序排列
-                           select Diarys;
-               diary = query.ToList<Diary>();
+               var query = from diary in context.Diarys
+                           orderby diary.DateTime descending //按照添加时间进行倒序排列
+                           select diary;
+               diaries = query.ToList();
            }
-           return diary;
+           return diaries;
        }
         //删除日记
        public bool DeleteDiary(Guid id)
        {
-           bool flag = true;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
            {
                try
@@ -52,13 +51,12 @@ namespace myDiary
                    throw ex;
                }
            }
-           return flag;
+           return true;
        
        }
        //新增日记
        public bool AddDiary(Diary diary)
        {
-           bool flag = true;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
            {
                try
@@ -72,12 +70,11 @@ namespace myDiary
                    throw ex;
                }
            }
-           return flag;
+           return true;
        }
        //修改日记
        public bool UpdateDiary(Diary diary)
        {
-           bool flag = true;
            using (myDiaryContext context = new myDiaryContext(myDiaryContext.ConnectionString))
            {
                try
@@ -98,7 +95,7 @@ namespace myDiary
                    throw ex;
                }
            }
-           return flag;
+           return true;
        }
     }
 }
