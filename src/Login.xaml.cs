@@ -21,7 +21,7 @@ namespace myDiary
             string userInfo = "";
             using (IsolatedStorageFile isoStore = IsolatedStorageFile.GetUserStoreForApplication())
             {
-                using (IsolatedStorageFileStream istream = isoStore.OpenFile("UserInfosFolder/UserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
+                using (IsolatedStorageFileStream istream = isoStore.OpenFile(UserInfosFolderName + "/UserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
                 {
                     StreamReader reader = new StreamReader(istream);
                     userInfo = reader.ReadToEnd();
@@ -50,7 +50,7 @@ namespace myDiary
                                 {
                                     using (IsolatedStorageFile isoStore2 = IsolatedStorageFile.GetUserStoreForApplication())
                                     {
-                                        using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile("UserInfosFolder/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
+                                        using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile(UserInfosFolderName + "/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
                                         {
                                             StreamWriter userinfoWriter = new StreamWriter(isoStream);
                                             userinfoWriter.Write(this.txtUserName.Text.Trim() + "|" + this.passwordBox1.Password);
@@ -76,7 +76,7 @@ namespace myDiary
                                 {
                                     using (IsolatedStorageFile isoStore2 = IsolatedStorageFile.GetUserStoreForApplication())
                                     {
-                                        using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile("UserInfosFolder/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
+                                        using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile(UserInfosFolderName + "/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
                                         {
                                             StreamWriter userinfoWriter = new StreamWriter(isoStream);
                                             userinfoWriter.Write(this.txtUserName.Text.Trim() + "|" + this.passwordBox1.Password);
@@ -134,7 +134,7 @@ namespace myDiary
                         {
                             using (IsolatedStorageFile isoStore2 = IsolatedStorageFile.GetUserStoreForApplication())
                             {
-                                using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile("UserInfosFolder/UserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
+                                using (IsolatedStorageFileStream isoStream = isoStore2.OpenFile(UserInfosFolderName + "/UserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
                                 {
                                     StreamWriter userinfoWriter = new StreamWriter(isoStream);
                                     userinfoWriter.Write("admin|admin");
@@ -164,7 +164,7 @@ namespace myDiary
                     string userInfo = "";
                     try
                     {
-                        using (IsolatedStorageFileStream istream = isoStore.OpenFile("UserInfosFolder/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
+                        using (IsolatedStorageFileStream istream = isoStore.OpenFile(UserInfosFolderName + "/RreadMeUserInfo.dat", System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))
                         {
                             StreamReader reader = new StreamReader(istream);
                             userInfo = reader.ReadToEnd();
